@@ -1,0 +1,12 @@
+using MvvmCross.Platform.Plugins;
+
+namespace Countdown.Mobile.Droid.Bootstrap
+{
+    /// <summary>
+    /// Loads the MvvmCross Visibility plugin during setup.
+    /// </summary>
+    public class VisibilityPluginBootstrap
+        : MvxPluginBootstrapAction<MvvmCross.Plugins.Visibility.PluginLoader>
+    {
+    }
+}
