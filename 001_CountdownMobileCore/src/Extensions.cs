@@ -77,7 +77,6 @@ namespace Countdown.Mobile.Core {
 					return Localisation.Strings.Blue_Grey;
 				case EventColour.MD_Black_500_000000:
 					return Localisation.Strings.Black;
-				case EventColour.Default:
 				default:
 					return Localisation.Strings.DefaultColour;
 			}

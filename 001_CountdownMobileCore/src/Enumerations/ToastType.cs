@@ -6,6 +6,7 @@ namespace Countdown.Mobile.Core.Enumerations
     public enum ToastType
     {
         EventActioned = 0,
-        NewEventAdded = 2
+        NewEventAdded = 2,
+        EventDeleted = 3
     }
 }

@@ -6,6 +6,6 @@ namespace Countdown.Mobile.Core.Services
         /// <summary>
         /// Each read queries the system clock afresh, so two successive reads may differ.
         /// </summary>
-        public Instant Now => SystemClock.Instance.Now;
+        public Instant GetCurrentInstant() => SystemClock.Instance.GetCurrentInstant();
     }
 }

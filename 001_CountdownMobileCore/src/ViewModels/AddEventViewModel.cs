@@ -71,7 +71,7 @@ namespace Countdown.Mobile.Core.ViewModels {
 			// against the date field.
 			if (outcome == Enumerations.SaveEventSatus.FailedPastRecurring)
 			{
-				AddError(new ValidationResultDto(false, new ValidationErrorDto(nameof(EventDate), Strings.DateCanNotBePastIfRecurring)));
+				AddError(new ValidationResultDto(false, new[] { new ValidationErrorDto(nameof(EventDate), Strings.DateCanNotBePastIfRecurring) }));
 				return;
 			}
 

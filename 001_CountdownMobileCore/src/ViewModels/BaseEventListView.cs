@@ -95,7 +95,7 @@ namespace Countdown.Mobile.Core.ViewModels {
 		{
 			 events = events.OrderBy(c => c.TotalMilliseconds).ThenBy(c=>c.Title).ToArray();
 
-			MvxObservableCollection<CompactEventViewModel> items = new MvxObservableCollection<CompactEventViewModel>( events.Where(e => mode == EventBindingMode.Upcoming && (!e.IsPastEvent || e.AttentionRequired) || mode == EventBindingMode.Past && (e.IsPastEvent && !e.AttentionRequired))
+			MvxObservableCollection<CompactEventViewModel> items = new MvxObservableCollection<CompactEventViewModel>( events.Where(e => mode == EventBindingMode.Future && (!e.IsPastEvent || e.AttentionRequired) || mode == EventBindingMode.Past && (e.IsPastEvent && !e.AttentionRequired))
 			                    				.Select(detail => new CompactEventViewModel(detail)).ToList());
 			
 			// A trailing dummy item is added only to non-empty lists, so empty lists stay empty

@@ -14,7 +14,7 @@ namespace Countdown.Mobile.Core.ViewModels
     {
         public override string Title => ColourSelectorViewModelTitle;
         public string ConfirmButtonTitle => OK;
-        public string CancelButtonTitle => Close;
+        public string CancelButtonTitle => Localisation.Strings.Close;
 
         private MvxObservableCollection<ColourItemViewModelDto> colourItemSource;
         public MvxObservableCollection<ColourItemViewModelDto> ColourItemSource

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using Countdown.Mobile.Core.Enumerations;
 using Countdown.Mobile.Core.Localisation;
@@ -173,10 +174,18 @@ namespace Countdown.Mobile.Core.ViewModels
 			{
 				Mvx.Trace(MvxTraceLevel.Diagnostic, string.Format("SelectedCallback {0} {1} {2}", itemNotificationType.NotificationOffset, notificationOffset, itemNotificationType.IsSelected));
 			}
+
+			// Hands the chosen row on, so a direct selection closes the picker with it.
+			var selected = ItemSource.FirstOrDefault(item => item.IsSelected);
+			if (selected != null)
+			{
+				BeginSelectNotificationType(selected);
+			}
 		}
 
 		internal void BeginSelectNotificationType(EventNotificationType notificationType)
 		{
+			NotificationSelectedAction?.Invoke(notificationType);
 		}
 	}
 }

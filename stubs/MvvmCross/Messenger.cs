@@ -1,0 +1,98 @@
+// Stand-in for the MvvmCross messenger plugin (MvvmCross.Plugins.Messenger). A subscription lives
+// while its token does: the hub holds tokens weakly, and each token holds its delivery action.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Plugins;
+
+namespace MvvmCross.Plugins.Messenger
+{
+    public abstract class MvxMessage
+    {
+        protected MvxMessage(object sender)
+        {
+            Sender = sender ?? throw new ArgumentNullException(nameof(sender));
+        }
+
+        public object Sender { get; }
+    }
+
+    public sealed class MvxSubscriptionToken : IDisposable
+    {
+        private readonly Action<MvxSubscriptionToken> unsubscribe;
+
+        internal MvxSubscriptionToken(Type messageType, Action<object> deliver, Action<MvxSubscriptionToken> unsubscribe)
+        {
+            MessageType = messageType;
+            Deliver = deliver;
+            this.unsubscribe = unsubscribe;
+        }
+
+        internal Type MessageType { get; }
+        internal Action<object> Deliver { get; }
+
+        public void Dispose() => unsubscribe(this);
+    }
+
+    public interface IMvxMessenger
+    {
+        MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction) where TMessage : MvxMessage;
+        void Unsubscribe<TMessage>(MvxSubscriptionToken token) where TMessage : MvxMessage;
+        void Publish<TMessage>(TMessage message) where TMessage : MvxMessage;
+    }
+
+    public class MvxMessengerHub : IMvxMessenger
+    {
+        private readonly List<WeakReference<MvxSubscriptionToken>> subscriptions = new List<WeakReference<MvxSubscriptionToken>>();
+
+        public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction) where TMessage : MvxMessage
+        {
+            var token = new MvxSubscriptionToken(typeof(TMessage), message => deliveryAction((TMessage)message), Remove);
+            lock (subscriptions)
+            {
+                subscriptions.Add(new WeakReference<MvxSubscriptionToken>(token));
+            }
+            return token;
+        }
+
+        public void Unsubscribe<TMessage>(MvxSubscriptionToken token) where TMessage : MvxMessage => Remove(token);
+
+        /// <summary>
+        /// Delivers on the publishing thread to every live subscriber of the message's type.
+        /// </summary>
+        public void Publish<TMessage>(TMessage message) where TMessage : MvxMessage
+        {
+            List<MvxSubscriptionToken> live;
+            lock (subscriptions)
+            {
+                subscriptions.RemoveAll(s => !s.TryGetTarget(out _));
+                live = subscriptions.Select(s => s.TryGetTarget(out var token) ? token : null)
+                    .Where(t => t != null && t.MessageType.IsInstanceOfType(message)).ToList();
+            }
+            foreach (var token in live)
+            {
+                token.Deliver(message);
+            }
+        }
+
+        private void Remove(MvxSubscriptionToken token)
+        {
+            lock (subscriptions)
+            {
+                subscriptions.RemoveAll(s => !s.TryGetTarget(out var t) || ReferenceEquals(t, token));
+            }
+        }
+    }
+
+    public class PluginLoader : IMvxPluginLoader
+    {
+        public void EnsureLoaded()
+        {
+            if (!Mvx.CanResolve<IMvxMessenger>())
+            {
+                Mvx.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
+            }
+        }
+    }
+}
