@@ -10,6 +10,141 @@ namespace Countdown.Mobile.Droid {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
+		public partial class Attribute {
+			public const int font = 2130772224;
+			
+			static Attribute() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Attribute() {
+			}
+		}
+		
+		public partial class Color {
+			public const int material_color_red_500 = 2131558400;
+
+			public const int material_color_pink_500 = 2131558401;
+
+			public const int material_color_purple_500 = 2131558402;
+
+			public const int material_color_deep_purple_500 = 2131558403;
+
+			public const int material_color_indigo_500 = 2131558404;
+
+			public const int material_color_blue_500 = 2131558405;
+
+			public const int material_color_light_blue_500 = 2131558406;
+
+			public const int material_color_cyan_500 = 2131558407;
+
+			public const int material_color_teal_500 = 2131558408;
+
+			public const int material_color_green_500 = 2131558409;
+
+			public const int material_color_light_green_500 = 2131558410;
+
+			public const int material_color_lime_500 = 2131558411;
+
+			public const int material_color_yellow_500 = 2131558412;
+
+			public const int material_color_amber_500 = 2131558413;
+
+			public const int material_color_orange_500 = 2131558414;
+
+			public const int material_color_deep_orange_500 = 2131558415;
+
+			public const int material_color_brown_500 = 2131558416;
+
+			public const int material_color_grey_500 = 2131558417;
+
+			public const int material_color_blue_grey_500 = 2131558418;
+
+			public const int material_color_black_500 = 2131558419;
+
+			public const int material_color_blue_grey_700 = 2131558420;
+
+			public const int material_color_black_1000 = 2131558421;
+
+			public const int transparent_bg = 2131558422;
+			
+			static Color() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color() {
+			}
+		}
+		
+		public partial class Drawable {
+			public const int ic_action_red_bolt = 2130837760;
+
+			public const int ic_action_pink_bolt = 2130837761;
+
+			public const int ic_action_purple_bolt = 2130837762;
+
+			public const int ic_action_deep_purple_bolt = 2130837763;
+
+			public const int ic_action_indigo_bolt = 2130837764;
+
+			public const int ic_action_blue_bolt = 2130837765;
+
+			public const int ic_action_light_blue_bolt = 2130837766;
+
+			public const int ic_action_cyan_bolt = 2130837767;
+
+			public const int ic_action_teal_bolt = 2130837768;
+
+			public const int ic_action_green_bolt = 2130837769;
+
+			public const int ic_action_light_green_bolt = 2130837770;
+
+			public const int ic_action_lime_bolt = 2130837771;
+
+			public const int ic_action_yellow_bolt = 2130837772;
+
+			public const int ic_action_amber_bolt = 2130837773;
+
+			public const int ic_action_orange_bolt = 2130837774;
+
+			public const int ic_action_deep_orange_bolt = 2130837775;
+
+			public const int ic_action_brown_bolt = 2130837776;
+
+			public const int ic_action_grey_bolt = 2130837777;
+
+			public const int ic_action_blue_grey_bolt = 2130837778;
+
+			public const int ic_action_black_bolt = 2130837779;
+
+			public const int ic_action_ssl_padlock = 2130837780;
+
+			public const int notif_icon = 2130837781;
+
+			public const int notification_background = 2130837782;
+			
+			static Drawable() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
+		public partial class Styleable {
+			public static int[] CustomFonts = new int[] {
+					2130772224};
+
+			public const int CustomFonts_font = 0;
+			
+			static Styleable() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Styleable() {
+			}
+		}
+		
 		public partial class Id {
 			
 			public const int BackgroundImageSelectedView = 2131427497;
@@ -565,7 +700,39 @@ namespace Countdown.Mobile.Droid {
 			public const int wrap = 2131427409;
 
 			public const int wrap_content = 2131427387;
-			
+
+
+			public const int backgroundLayout = 2131427605;
+
+			public const int background_image_choice_on_off_switch = 2131427606;
+
+			public const int context_menu_item_about = 2131427607;
+
+			public const int delete_event = 2131427608;
+
+			public const int edit_date_edittext = 2131427609;
+
+			public const int edit_event = 2131427610;
+
+			public const int edit_event_grid_layout = 2131427611;
+
+			public const int edit_event_label = 2131427612;
+
+			public const int edit_notification_on_off_switch = 2131427613;
+
+			public const int edit_time_edittext = 2131427614;
+
+			public const int eventImageBackground = 2131427615;
+
+			public const int event_detail_layout = 2131427616;
+
+			public const int events_list = 2131427617;
+
+			public const int font_colour_edittext = 2131427618;
+
+			public const int selected_image_view = 2131427619;
+
+			public const int selected_timezone_edit = 2131427620;			
 			static Id() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -797,7 +964,29 @@ namespace Countdown.Mobile.Droid {
 			public const int TimeZoneSelectorFragementDialog = 2130968671;
 
 			public const int toolbar_actionbar = 2130968672;
-			
+
+
+			public const int AboutGroupHeaderItemLayout = 2130968673;
+
+			public const int AboutItemLayout = 2130968674;
+
+			public const int DummyEmptyViewItem = 2130968675;
+
+			public const int ListItem = 2130968676;
+
+			public const int edit_event_view = 2130968677;
+
+			public const int event_detail_view = 2130968678;
+
+			public const int fragment_colour_selector = 2130968679;
+
+			public const int fragment_event_notification_selector = 2130968680;
+
+			public const int fragment_timezone_selector = 2130968681;
+
+			public const int future_events = 2130968682;
+
+			public const int past_events = 2130968683;			
 			static Layout() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -813,7 +1002,11 @@ namespace Countdown.Mobile.Droid {
 			public const int event_menu = 2131623937;
 
 			public const int root_menu = 2131623938;
-			
+
+
+			public const int RootMenu = 2131623939;
+
+			public const int menu_event_detail = 2131623940;			
 			static Menu() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}

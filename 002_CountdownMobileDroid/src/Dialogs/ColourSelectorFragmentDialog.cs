@@ -10,7 +10,6 @@ using Countdown.Mobile.Core.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Support.V4;
 using System;
-using Countdown.Mobile.Droid.Adapters;
 using Countdown.Mobile.Core.ViewModels.DataTransferObjects;
 using MvvmCross.Binding.Droid.BindingContext;
 

@@ -11,7 +11,6 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Support.V7.RecyclerView;
 using System;
-using Countdown.Mobile.Droid.Adapters;
 using Countdown.Mobile.Core.ViewModels.DataTransferObjects;
 using System.Linq;
 using MvvmCross.Binding.Droid.BindingContext;

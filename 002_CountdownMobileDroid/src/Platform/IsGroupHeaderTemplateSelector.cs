@@ -42,7 +42,7 @@ namespace Countdown.Mobile.Droid.Platform
                 // AboutItemDto, gets the normal item layout.
                 case TemplateSelectorMode.AboutView:
                     var aboutItem = forItemObject as AboutItemDto;
-                    if (aboutItem != null && aboutItem.ItemType == AboutItemType.Group)
+                    if (aboutItem != null && aboutItem.ItemType == AboutItemType.Header)
                     {
                         return Resource.Layout.AboutGroupHeaderItemLayout;
                     }

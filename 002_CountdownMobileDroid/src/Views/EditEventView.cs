@@ -4,6 +4,7 @@ using System.IO;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Runtime;
 using Android.Graphics;
 using Android.OS;
 using Android.Support.Constraints;
@@ -243,7 +244,7 @@ namespace Countdown.Mobile.Droid.Views
             {
                 // Turning the switch off stores an explicit None offset rather than clearing the
                 // selection.
-                ViewModel.SetSelectedEventNotificationType(new EventNotificationType { NotificationOffset = NotificationOffset.None });
+                ViewModel.SetSelectedEventNotificationType(new EventNotificationType { NotificationOffset = NotificationOffset.Disable });
             }
         }
 
@@ -320,7 +321,7 @@ namespace Countdown.Mobile.Droid.Views
             // cancel pending intent in case there was one already before
             alarmManager.Cancel(pendingIntent);
 
-            if (notificationOffset != NotificationOffset.None)
+            if (notificationOffset != NotificationOffset.Disable)
             {
                 var date = Calendar.GetInstance(Java.Util.TimeZone.GetTimeZone("UTC"));
 

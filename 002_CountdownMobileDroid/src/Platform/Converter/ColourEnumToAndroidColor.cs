@@ -36,68 +36,68 @@ namespace Countdown.Mobile.Droid.Platform.Converter
             var eventColour = createColor(Resource.Color.material_color_pink_500);
             switch (value)
             {
-                case EventColour.Red:
+                case EventColour.MD_Red_500_F44336:
                     eventColour = createColor(Resource.Color.material_color_red_500);
                     break;
-                case EventColour.DeepPurple:
+                case EventColour.MD_Deep_Purple_500_673AB7:
                     eventColour = createColor(Resource.Color.material_color_deep_purple_500);
                     break;
-                case EventColour.Purple:
+                case EventColour.MD_Purple_500_9C27B0:
                     eventColour = createColor(Resource.Color.material_color_purple_500);
                     break;
-                case EventColour.Pink:
+                case EventColour.MD_Pink_500_E91E63:
                     eventColour = createColor(Resource.Color.material_color_pink_500);
                     break;
-                case EventColour.Indigo:
+                case EventColour.MD_Indigo_500_3F51B5:
                     eventColour = createColor(Resource.Color.material_color_indigo_500);
                     break;
-                case EventColour.Blue:
+                case EventColour.MD_Blue_500_2196F3:
                     eventColour = createColor(Resource.Color.material_color_blue_500);
                     break;
-                case EventColour.LightBlue:
+                case EventColour.MD_Light_Blue_500_03A9F4:
                     eventColour = createColor(Resource.Color.material_color_light_blue_500);
                     break;
-                case EventColour.Cyan:
+                case EventColour.MD_Cyan_500_00BCD4:
                     eventColour = createColor(Resource.Color.material_color_cyan_500);
                     break;
-                case EventColour.Teal:
+                case EventColour.MD_Teal_500_009688:
                     eventColour = createColor(Resource.Color.material_color_teal_500);
                     break;
-                case EventColour.Green:
+                case EventColour.MD_Green_500_4CAF50:
                     eventColour = createColor(Resource.Color.material_color_green_500);
                     break;
-                case EventColour.LightGreen:
+                case EventColour.MD_Light_Green_500_8BC34A:
                     eventColour = createColor(Resource.Color.material_color_light_green_500);
                     break;
-                case EventColour.Lime:
+                case EventColour.MD_Lime_500_CDDC39:
                     eventColour = createColor(Resource.Color.material_color_lime_500);
                     break;
-                case EventColour.Yellow:
+                case EventColour.MD_Yellow_500_FFEB3B:
                     eventColour = createColor(Resource.Color.material_color_yellow_500);
                     break;
-                case EventColour.Amber:
+                case EventColour.MD_Amber_500_FFC107:
                     eventColour = createColor(Resource.Color.material_color_amber_500);
                     break;
-                case EventColour.Orange:
+                case EventColour.MD_Orange_500_FF9800:
                     eventColour = createColor(Resource.Color.material_color_orange_500);
                     break;
-                case EventColour.DeepOrange:
+                case EventColour.MD_Deep_Orange_500_FF5722:
                     eventColour = createColor(Resource.Color.material_color_deep_orange_500);
                     break;
-                case EventColour.Brown:
+                case EventColour.MD_Brown_500_795548:
                     eventColour = createColor(Resource.Color.material_color_brown_500);
                     break;
-                case EventColour.Grey:
+                case EventColour.MD_Grey_500_9E9E9E:
                     eventColour = createColor(Resource.Color.material_color_grey_500);
                     break;
-                case EventColour.BlueGrey:
+                case EventColour.MD_Blue_Grey_500_607D8B:
                     eventColour = createColor(Resource.Color.material_color_blue_grey_500);
                     break;
-                case EventColour.Black:
+                case EventColour.MD_Black_500_000000:
                     eventColour = createColor(Resource.Color.material_color_black_500);
                     break;
-                // None maps to black_1000, which is separate from Black's black_500.
-                case EventColour.None:
+                // The on-hold badge maps to black_1000, which is separate from Black's black_500.
+                case EventColour.Event_Hold:
                     eventColour = createColor(Resource.Color.material_color_black_1000);
                     break;
             }

@@ -22,7 +22,7 @@ namespace Countdown.Mobile.Droid.Platform.Converter
                 flatList.Add(new AboutItemDto
                 {
                     Text = group.Title,
-                    ItemType = AboutItemType.Group,
+                    ItemType = AboutItemType.Header,
                     HasAction = false
                 });
 
