@@ -302,6 +302,7 @@ namespace Android.Support.V7.Widget.Helper
 
 namespace Android.Support.Constraints
 {
+    [Android.Runtime.Register("android.support.constraint.ConstraintLayout")]
     public class ConstraintLayout : ViewGroup
     {
         public ConstraintLayout(Context context) : base(context) { }

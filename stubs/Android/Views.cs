@@ -79,6 +79,15 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
 
+        /// <summary>
+        /// The background's colour, as MvvmCross binds it.
+        /// </summary>
+        public Color BackgroundColor
+        {
+            get => (Background as ColorDrawable)?.Color ?? default(Color);
+            set => SetBackgroundColor(value);
+        }
+
         public void SetBackgroundResource(int resid) => Background = new ResourceDrawable(resid);
 
         public virtual bool PerformClick()
@@ -120,7 +129,9 @@ namespace Android.Views
             {
                 return Enumerable.Empty<string>();
             }
-            var own = this is Android.Widget.TextView text && !string.IsNullOrEmpty(text.Text) ? new[] { text.Text } : Enumerable.Empty<string>();
+            var own = this is Android.Widget.TextView text && !string.IsNullOrEmpty(text.Text) ? new[] { text.Text }
+                : this is Android.Widget.Button && Background is ColorDrawable colour ? new[] { $"[{colour.Color}]" }
+                : Enumerable.Empty<string>();
             return own.Concat(this is ViewGroup group ? group.Children.SelectMany(c => c.ShownTexts()) : Enumerable.Empty<string>());
         }
 
@@ -237,7 +248,7 @@ namespace Android.Views
         }
 
         private readonly IOnGestureListener listener;
-        private long lastDown = long.MinValue;
+        private long? lastDown;
 
         public GestureDetector(Context context, IOnGestureListener listener)
         {
@@ -253,7 +264,7 @@ namespace Android.Views
             var handled = listener.OnDown(e);
             if (e.EventTime - lastDown <= 300 && listener is SimpleOnGestureListener simple)
             {
-                lastDown = long.MinValue;
+                lastDown = null;
                 return simple.OnDoubleTap(e) || handled;
             }
             lastDown = e.EventTime;
@@ -412,7 +423,8 @@ namespace Android.Views
                 {
                     var candidates = name.Contains('.') ? new[] { name } : new[] { "Android.Widget." + name, "Android.Views." + name };
                     type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                        .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && candidates.Contains(t.FullName, StringComparer.OrdinalIgnoreCase))
+                        .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && (candidates.Contains(t.FullName, StringComparer.OrdinalIgnoreCase)
+                            || t.GetCustomAttributes(typeof(Android.Runtime.RegisterAttribute), false).Cast<Android.Runtime.RegisterAttribute>().Any(r => r.Name == name)))
                         ?? throw new InvalidOperationException($"No view class for <{name}>");
                     ViewTypes[name] = type;
                 }
@@ -482,7 +494,8 @@ namespace Android.Widget
         public Button(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         public Button(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        protected override string DescribeSelf() => string.IsNullOrEmpty(Text) ? null : $"{IdName}: [{Text}]";
+        protected override string DescribeSelf()
+            => !string.IsNullOrEmpty(Text) ? $"{IdName}: [{Text}]" : Background is ColorDrawable colour ? $"[{colour.Color}]" : null;
     }
 
     public class CompoundButton : Button

@@ -28,13 +28,39 @@ namespace Countdown.Mobile.Droid.Tests
 
         public string Home { get; }
 
+        public EventModelDto[] Stored
+            => JsonConvert.DeserializeObject<EventModelDto[]>(File.ReadAllText(Path.Combine(Home, "Documents", "events.json")));
+
+        public static string Screen => AndroidHost.DescribeScreen();
+
+        /// <summary>
+        /// Does what the user does, then lets the app answer.
+        /// </summary>
+        public static void Do(Action action)
+        {
+            action();
+            AndroidHost.Settle();
+        }
+
+        public static void WaitFor(Func<bool> condition, int seconds = 5)
+            => Assert.True(AndroidHost.RunUntil(condition, TimeSpan.FromSeconds(seconds)), Screen);
+
+        public static void WaitForScreen<TActivity>() => WaitFor(() => AndroidHost.TopActivity is TActivity && AndroidHost.ShownDialog == null);
+
+        public static T View<T>(int id) where T : Android.Views.View => AndroidHost.TopActivity.FindViewById<T>(id);
+
         public void Start()
         {
             AndroidHost.Start<SplashScreen>();
-            Assert.True(AndroidHost.RunUntil(() => AndroidHost.TopActivity is Views.RootView && AndroidHost.ShownDialog == null, TimeSpan.FromSeconds(10)));
+            WaitForScreen<Views.RootView>();
         }
 
-        public static EventModelDto Event(string title, DateTime utc, bool actioned = false)
-            => new EventModelDto { Id = title, Title = title, Year = utc.Year, Month = utc.Month, Day = utc.Day, Hour = utc.Hour, Minute = utc.Minute, TimeZoneId = "Etc/UTC", TimeZoneValue = "UTC", Actioned = actioned };
+        public static EventModelDto Event(string title, DateTime utc, bool actioned = false, string image = null)
+            => new EventModelDto { Id = title, Title = title, Year = utc.Year, Month = utc.Month, Day = utc.Day, Hour = utc.Hour, Minute = utc.Minute, TimeZoneId = "Etc/UTC", TimeZoneValue = "UTC", Actioned = actioned, ImageData = image, Colour = Core.Enumerations.EventColour.MD_Red_500_F44336 };
+
+        /// <summary>
+        /// A 1x1 PNG image.
+        /// </summary>
+        public const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
     }
 }

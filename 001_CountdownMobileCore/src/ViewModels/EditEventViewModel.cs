@@ -247,6 +247,8 @@ namespace Countdown.Mobile.Core.ViewModels
                 EventDateTime.Hour = eventItemModel.Hour;
                 EventDateTime.Minute = eventItemModel.Minute;
                 EventDateTime.IsTimeSet = true;
+                RaisePropertyChanged(nameof(EventDate));
+                RaisePropertyChanged(nameof(EventTime));
 
                 EventTimeZoneHint = Countdown.Mobile.Core.Localisation.Strings.EventTimeZoneHint;
                 SelectedTimeZone = new ZoneViewModelDto(eventItemModel.TimeZoneId, eventItemModel.TimeZoneValue, eventItemModel.TimeZoneDescription);

@@ -397,6 +397,7 @@ namespace Countdown.Mobile.Core.ViewModels
 
             eventItemModel = await eventModel.GetEvent(identifier);
             BindEventDetails();
+            this.RaisePropertyChanged(() => EventTitle);
 
             // Runs after binding, so the details are already on screen while this awaits.
             await eventModel.ActionEvent(eventItemModel);

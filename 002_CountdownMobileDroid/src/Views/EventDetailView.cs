@@ -336,6 +336,7 @@ namespace Countdown.Mobile.Droid.Views
             base.OnViewModelSet();
 
             ViewModel.ToastAction = MakeToastForEvent;
+            ViewModel.RenderBackgroundImage = SetBackgroundImage;
         }
 
         protected void CleanBitmaps()
