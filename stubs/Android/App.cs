@@ -45,11 +45,6 @@ namespace Android.App
 
     public class Activity : ContextWrapper
     {
-        private Activity caller;
-        private int requestCode = -1;
-        private Result resultCode = Result.Canceled;
-        private Intent resultData;
-
         public Intent Intent { get; private set; }
         public virtual string Title { get; set; }
         public View ContentView { get; private set; }
@@ -95,15 +90,6 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
 
-        public override void StartActivity(Intent intent) => Launch(intent, this, -1);
-
-        public void StartActivityForResult(Intent intent, int requestCode) => Launch(intent, this, requestCode);
-
-        public void SetResult(Result resultCode, Intent data = null)
-        {
-            this.resultCode = resultCode;
-            resultData = data;
-        }
 
         /// <summary>
         /// As on a device, the activity ends after the current callback returns.
@@ -122,11 +108,11 @@ namespace Android.App
             => OnTouchEvent(MotionEvent.Obtain(0, Environment.TickCount64, action, AndroidHost.ScreenWidth / 2, AndroidHost.ScreenHeight / 2, 0));
 
         /// <summary>
-        /// The result of an activity started for a result, as a picker activity gives it.
+        /// A result for this activity, as a picker activity gives it.
         /// </summary>
         public void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
-        internal static void Launch(Intent intent, Activity caller, int requestCode)
+        internal static void Launch(Intent intent)
         {
             if (intent.Component == null || !typeof(Activity).IsAssignableFrom(intent.Component))
             {
@@ -138,8 +124,6 @@ namespace Android.App
             {
                 var activity = (Activity)Activator.CreateInstance(intent.Component);
                 activity.Intent = intent;
-                activity.caller = caller;
-                activity.requestCode = requestCode;
 
                 var below = AndroidHost.TopActivity;
                 if (below != null && below.IsResumed)
@@ -183,10 +167,6 @@ namespace Android.App
             var top = AndroidHost.TopActivity;
             if (wasTop && top != null)
             {
-                if (top == caller && requestCode >= 0)
-                {
-                    top.OnActivityResult(requestCode, resultCode, resultData);
-                }
                 top.OnResume();
             }
         }
@@ -244,7 +224,6 @@ namespace Android.App
             }
 
             public Builder SetCustomTitle(View customTitleView) { dialog.TitleView = customTitleView; return this; }
-            public Builder SetTitle(string title) { dialog.Title = title; return this; }
             public Builder SetView(View view) { dialog.View = view; return this; }
             public Builder SetMessage(string message) { dialog.SetMessage(message); return this; }
 
@@ -261,12 +240,6 @@ namespace Android.App
             }
 
             public AlertDialog Create() => dialog;
-
-            public AlertDialog Show()
-            {
-                dialog.Show();
-                return dialog;
-            }
         }
 
         public AlertDialog(Context context)
@@ -275,7 +248,6 @@ namespace Android.App
         }
 
         public Context Context { get; }
-        public string Title { get; set; }
         public View TitleView { get; private set; }
         public View View { get; private set; }
         public string Message { get; private set; }
@@ -296,7 +268,7 @@ namespace Android.App
 
         public override void Describe(List<string> lines)
         {
-            var title = (TitleView as TextView)?.Text ?? Title;
+            var title = (TitleView as TextView)?.Text;
             if (!string.IsNullOrEmpty(title)) lines.Add("  " + title);
             if (!string.IsNullOrEmpty(Message)) lines.Add("  " + Message);
             View?.Describe(lines, 1);
@@ -325,7 +297,6 @@ namespace Android.App
             public int Year { get; }
             public int MonthOfYear { get; }
             public int DayOfMonth { get; }
-            public DateTime Date => new DateTime(Year, MonthOfYear + 1, DayOfMonth);
         }
 
         private readonly EventHandler<DateSetEventArgs> callBack;

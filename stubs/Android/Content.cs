@@ -45,7 +45,7 @@ namespace Android.Content
         /// An intent naming an activity class starts it on top of the stack; any other intent is
         /// recorded as started.
         /// </summary>
-        public virtual void StartActivity(Intent intent) => Activity.Launch(intent, null, -1);
+        public void StartActivity(Intent intent) => Activity.Launch(intent);
     }
 
     public class ContextWrapper : Context

@@ -131,17 +131,21 @@ namespace Android
 
         public static string ResourceName(string kind, int id)
         {
-            var type = AppAssembly.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Layout") != null).GetNestedType(kind);
-            return type?.GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == id)?.Name
+            return ResourceClass(kind)?.GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == id)?.Name
                 ?? throw new Android.Content.Res.Resources.NotFoundException($"No {kind} resource {id}");
         }
 
         public static int ResourceId(string kind, string name)
         {
-            var type = AppAssembly.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Layout") != null).GetNestedType(kind);
-            var field = type?.GetField(name) ?? throw new Android.Content.Res.Resources.NotFoundException($"No {kind} resource named {name}");
+            var field = ResourceClass(kind)?.GetField(name) ?? throw new Android.Content.Res.Resources.NotFoundException($"No {kind} resource named {name}");
             return (int)field.GetRawConstantValue();
         }
+
+        /// <summary>
+        /// A nested class (Layout, Id, Color, ...) of the app's Resource class.
+        /// </summary>
+        private static Type ResourceClass(string kind)
+            => AppAssembly.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Layout") != null).GetNestedType(kind);
 
         /// <summary>
         /// The alarm manager's broadcast: the receiver named by the alarm's intent gets it.

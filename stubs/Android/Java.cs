@@ -107,13 +107,8 @@ namespace Android.Runtime
 
 namespace Android.OS
 {
-    using System.Collections.Generic;
-
     public class Bundle : Java.Lang.Object
     {
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public void PutString(string key, string value) => values[key] = value;
-        public string GetString(string key) => values.TryGetValue(key, out var value) ? value as string : null;
     }
 
     public enum BuildVersionCodes

@@ -273,18 +273,10 @@ namespace MvvmCross.Binding.BindingContext
         internal TTarget Target { get; }
         internal string TargetName { get; private set; }
         internal string SourcePath { get; private set; }
-        internal string ConverterName { get; private set; }
-        internal object ConverterParameter { get; private set; }
 
         public MvxFluentBindingDescription<TTarget, TSource> For<TProperty>(Expression<Func<TTarget, TProperty>> targetProperty)
         {
             TargetName = MvxFluentBindingDescriptionSet<object, TSource>.PathOf(targetProperty.Body);
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> For(string targetName)
-        {
-            TargetName = targetName;
             return this;
         }
 
@@ -294,18 +286,6 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> To(string sourcePath)
-        {
-            SourcePath = sourcePath;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null)
-        {
-            ConverterName = converterName;
-            ConverterParameter = converterParameter;
-            return this;
-        }
     }
 
     public class MvxFluentBindingDescriptionSet<TOwner, TSource> where TOwner : class
@@ -321,8 +301,7 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget, TSource> Bind<TTarget>(TTarget target)
         {
             var description = new MvxFluentBindingDescription<TTarget, TSource>(target);
-            descriptions.Add(() => new MvxPropertyBinding(description.Target, description.TargetName ?? "Text", description.SourcePath,
-                description.ConverterName == null ? null : MvxValueConverterRegistry.Find(description.ConverterName), description.ConverterParameter));
+            descriptions.Add(() => new MvxPropertyBinding(description.Target, description.TargetName, description.SourcePath));
             return description;
         }
 

@@ -111,8 +111,6 @@ namespace Android.Support.V4.View
         public ViewPager(Context context) : base(context) { }
         public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public event EventHandler PageChanged;
-
         public PagerAdapter Adapter
         {
             get => adapter;
@@ -138,7 +136,6 @@ namespace Android.Support.V4.View
                 {
                     GetChildAt(i).Visibility = i == value ? ViewStates.Visible : ViewStates.Gone;
                 }
-                PageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
     }
@@ -205,9 +202,6 @@ namespace Android.Support.V7.App
             set => activity.Title = value;
         }
 
-        public bool DisplayHomeAsUp { get; private set; }
-
-        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
     }
 
     public class AppCompatActivity : Android.Support.V4.App.FragmentActivity

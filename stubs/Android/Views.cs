@@ -56,8 +56,6 @@ namespace Android.Views
         public int Id { get; set; }
         public ViewGroup Parent { get; internal set; }
         public ViewStates Visibility { get; set; }
-        public bool Enabled { get; set; } = true;
-        public object Tag { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
         public int Bottom => Height;
@@ -567,8 +565,6 @@ namespace Android.Widget
         public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
 
         public void SetImageBitmap(Bitmap bitmap) => Bitmap = bitmap;
-
-        public void SetImageResource(int resId) => Drawable = new ResourceDrawable(resId);
 
         protected override string DescribeSelf() => Drawable == null ? null : $"{IdName}: <image>";
     }

@@ -9,8 +9,6 @@ namespace MvvmCross.Core.ViewModels
     public interface IMvxCommand : ICommand
     {
         void Execute();
-        bool CanExecute();
-        void RaiseCanExecuteChanged();
     }
 
     public class MvxCommand<T> : IMvxCommand
@@ -28,8 +26,6 @@ namespace MvvmCross.Core.ViewModels
 
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter is T value ? value : default(T));
 
-        public bool CanExecute() => CanExecute(null);
-
         public void Execute(object parameter)
         {
             if (CanExecute(parameter))
@@ -39,8 +35,6 @@ namespace MvvmCross.Core.ViewModels
         }
 
         public void Execute() => Execute(null);
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public class MvxCommand : MvxCommand<object>

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross's IoC (MvvmCross.Platform.IoC and the static Mvx): singletons, lazy
-// singletons, types built on each resolve, constructor injection and, when the options ask for it,
+// singletons, constructor injection and, when the options ask for it,
 // injection of every settable interface property that can be resolved.
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,6 @@ namespace MvvmCross.Platform.IoC
         bool CanResolve(Type type);
         object Resolve(Type type);
         void RegisterSingleton(Type type, Func<object> factory);
-        void RegisterType(Type type, Func<object> factory);
         object IoCConstruct(Type type);
     }
 
@@ -80,14 +79,6 @@ namespace MvvmCross.Platform.IoC
             lock (locker)
             {
                 factories[type] = () => instance.Value;
-            }
-        }
-
-        public void RegisterType(Type type, Func<object> factory)
-        {
-            lock (locker)
-            {
-                factories[type] = factory;
             }
         }
 
@@ -153,9 +144,6 @@ namespace MvvmCross.Platform
 
         public static void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface
             => Ioc.RegisterSingleton(typeof(TInterface), () => Ioc.IoCConstruct(typeof(TType)));
-
-        public static void RegisterType<TInterface, TType>() where TInterface : class where TType : class, TInterface
-            => Ioc.RegisterType(typeof(TInterface), () => Ioc.IoCConstruct(typeof(TType)));
 
         public static T IocConstruct<T>() where T : class => (T)Ioc.IoCConstruct(typeof(T));
 

@@ -18,27 +18,21 @@ namespace MvvmCross.Plugins.Messenger
         public object Sender { get; }
     }
 
-    public sealed class MvxSubscriptionToken : IDisposable
+    public sealed class MvxSubscriptionToken
     {
-        private readonly Action<MvxSubscriptionToken> unsubscribe;
-
-        internal MvxSubscriptionToken(Type messageType, Action<object> deliver, Action<MvxSubscriptionToken> unsubscribe)
+        internal MvxSubscriptionToken(Type messageType, Action<object> deliver)
         {
             MessageType = messageType;
             Deliver = deliver;
-            this.unsubscribe = unsubscribe;
         }
 
         internal Type MessageType { get; }
         internal Action<object> Deliver { get; }
-
-        public void Dispose() => unsubscribe(this);
     }
 
     public interface IMvxMessenger
     {
         MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction) where TMessage : MvxMessage;
-        void Unsubscribe<TMessage>(MvxSubscriptionToken token) where TMessage : MvxMessage;
         void Publish<TMessage>(TMessage message) where TMessage : MvxMessage;
     }
 
@@ -48,15 +42,13 @@ namespace MvvmCross.Plugins.Messenger
 
         public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction) where TMessage : MvxMessage
         {
-            var token = new MvxSubscriptionToken(typeof(TMessage), message => deliveryAction((TMessage)message), Remove);
+            var token = new MvxSubscriptionToken(typeof(TMessage), message => deliveryAction((TMessage)message));
             lock (subscriptions)
             {
                 subscriptions.Add(new WeakReference<MvxSubscriptionToken>(token));
             }
             return token;
         }
-
-        public void Unsubscribe<TMessage>(MvxSubscriptionToken token) where TMessage : MvxMessage => Remove(token);
 
         /// <summary>
         /// Delivers on the publishing thread to every live subscriber of the message's type.
@@ -73,14 +65,6 @@ namespace MvvmCross.Plugins.Messenger
             foreach (var token in live)
             {
                 token.Deliver(message);
-            }
-        }
-
-        private void Remove(MvxSubscriptionToken token)
-        {
-            lock (subscriptions)
-            {
-                subscriptions.RemoveAll(s => !s.TryGetTarget(out var t) || ReferenceEquals(t, token));
             }
         }
     }
