@@ -45,7 +45,8 @@ namespace Android
         public static void Menu(string title)
         {
             var activity = AndroidHost.TopActivity;
-            activity.SelectMenuItem(activity.OptionsMenu.Items.First(i => i.Title == title).ItemId);
+            var menu = activity?.OptionsMenu ?? throw new InvalidOperationException("This screen has no options menu");
+            activity.SelectMenuItem(menu.Items.First(i => i.Title == title).ItemId);
         }
 
         /// <summary>

@@ -27,7 +27,8 @@ namespace Countdown.Mobile.Droid.Tests
         {
             new Device(Event("Later", Now.AddDays(2)), Event("Sooner", Now.AddDays(1)), Event("Overdue", Now.AddHours(-1)), Event("Seen", Now.AddDays(-3), actioned: true)).Start();
 
-            Assert.Contains("- Overdue 000 Days 00 Hours 00 Minutes 00 Seconds\n    - Sooner 000 Days 23 Hours 59 Minutes", Screen.Replace("\r", ""));
+            // The stored event has no seconds, so one day on it is less than a day away: 23 hours.
+            Assert.Contains("- Overdue 000 Days 00 Hours 00 Minutes 00 Seconds\n    - Sooner 000 Days 23 Hours", Screen.Replace("\r", ""));
             Assert.Contains("- Later 001 Days 23 Hours", Screen);
             var digits = View<TextView>(Resource.Id.eventDays);
             var colours = Enumerable.Range(0, 6).Select(_ => { AndroidHost.Run(TimeSpan.FromMilliseconds(350)); return digits.TextColor.ToString(); }).Distinct();
@@ -179,14 +180,22 @@ namespace Countdown.Mobile.Droid.Tests
         }
 
         [Fact]
-        public void TheReminderPickerMarksTheCurrentChoiceAndCancellingTurnsTheSwitchOff()
+        public void TheSwitchesShowTheStoredReminderAndImageAndThePickerMarksTheCurrentChoiceAndCancellingTurnsTheSwitchOff()
         {
-            new Device(Event("Concert", Now.AddDays(10))).Start();
+            var concert = Event("Concert", Now.AddDays(10), image: Png);
+            concert.NotificationOffset = NotificationOffset.OneDay;
+            var device = new Device(concert);
+            device.Start();
             Do(() => Tap("Concert"));
             Do(() => Menu("Edit"));
             WaitForScreen<EditEventView>();
             var reminder = View<CompoundButton>(Resource.Id.edit_notification_on_off_switch);
+            Assert.True(reminder.Checked);
+            Assert.True(View<CompoundButton>(Resource.Id.background_image_choice_on_off_switch).Checked);
 
+            Do(() => Tap("edit_notification_on_off_switch"));
+            Assert.False(reminder.Checked);
+            Assert.Null(AndroidHost.ShownDialog);
             Do(() => Tap("edit_notification_on_off_switch"));
             Assert.Contains($"- {CoreStrings.NotificationNone} (selected)", Screen);
             Assert.Equal(6, Screen.Split('\n').Count(l => l.TrimStart().StartsWith("- ")));
@@ -197,6 +206,12 @@ namespace Countdown.Mobile.Droid.Tests
             Do(() => Tap(CoreStrings.Notification10MinutesBefore));
             Assert.True(reminder.Checked);
             Assert.Contains($"TextView: {CoreStrings.Notification10MinutesBefore}", Screen);
+
+            Do(() => Tap("edit_notification_on_off_switch"));
+            Do(() => Tap("Save"));
+            WaitForScreen<EventDetailView>();
+            var stored = Assert.Single(device.Stored);
+            Assert.Equal((NotificationOffset.Disable, Png), (stored.NotificationOffset, stored.ImageData));
         }
 
         [Fact]

@@ -11,8 +11,9 @@ using MvvmCross.Platform.Platform;
 namespace Countdown.Mobile.Core.Models
 {
     /// <summary>
-    /// Keeps every event as one JSON array in a file of the app's personal folder. Each change is
-    /// written at once and published as an EventsUpdatedMessage carrying all events.
+    /// Keeps every event as one JSON array in a file of the app's personal folder. The file is read
+    /// once; after that the events are answered from memory. Each change is written at once and
+    /// published as an EventsUpdatedMessage carrying all events.
     /// </summary>
     public class EventModel : BaseModel, IEventModel
     {
@@ -20,6 +21,7 @@ namespace Countdown.Mobile.Core.Models
 
         private readonly IFileService fileService;
         private readonly IMvxJsonConverter jsonConverter;
+        private Task<EventModelDto[]> loadedEvents;
 
         public EventModel(IFileService fileService, IMvxJsonConverter jsonConverter)
         {
@@ -27,7 +29,12 @@ namespace Countdown.Mobile.Core.Models
             this.jsonConverter = jsonConverter;
         }
 
-        public async Task<EventModelDto[]> LoadEventDtos()
+        public Task<EventModelDto[]> LoadEventDtos()
+        {
+            return loadedEvents ?? (loadedEvents = ReadEventDtos());
+        }
+
+        private async Task<EventModelDto[]> ReadEventDtos()
         {
             var content = await fileService.GetFile(EventsFileName);
             return string.IsNullOrWhiteSpace(content)
@@ -146,6 +153,7 @@ namespace Countdown.Mobile.Core.Models
 
         private async Task Store(List<EventModelDto> events)
         {
+            loadedEvents = Task.FromResult(events.ToArray());
             await fileService.SaveFile(EventsFileName, jsonConverter.SerializeObject(events));
             Messenger.Publish(new EventsUpdatedMessage(this) { Events = events.Select(ToItem).ToArray() });
         }
