@@ -28,8 +28,31 @@ namespace Countdown.Mobile.Droid.Tests
 
         public string Home { get; }
 
+        /// <summary>
+        /// The stored events. The app writes the file on a worker thread, so a read that meets it
+        /// half written is tried again.
+        /// </summary>
         public EventModelDto[] Stored
-            => JsonConvert.DeserializeObject<EventModelDto[]>(File.ReadAllText(Path.Combine(Home, "Documents", "events.json")));
+        {
+            get
+            {
+                for (var tries = 1; ; tries++)
+                {
+                    try
+                    {
+                        var events = JsonConvert.DeserializeObject<EventModelDto[]>(File.ReadAllText(Path.Combine(Home, "Documents", "events.json")));
+                        if (events != null || tries == 50)
+                        {
+                            return events;
+                        }
+                    }
+                    catch (JsonException) when (tries < 50)
+                    {
+                    }
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+        }
 
         public static string Screen => AndroidHost.DescribeScreen();
 
