@@ -115,7 +115,11 @@ namespace Countdown.Mobile.Core.Tests
 
             Assert.Equal(Strings.ConfirmClearPastEvents, question);
             confirm();
-            await Task.Delay(1000);
+            // The clear runs after a short delay on another thread and is done when IsBusy drops.
+            for (var waited = 0; about.IsBusy && waited < 100; waited++)
+            {
+                await Task.Delay(100);
+            }
             Assert.Equal(new[] { "Upcoming" }, (await app.Events.LoadEvents()).Select(e => e.Title));
         }
 
