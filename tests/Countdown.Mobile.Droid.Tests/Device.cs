@@ -36,21 +36,23 @@ namespace Countdown.Mobile.Droid.Tests
         {
             get
             {
-                for (var tries = 1; ; tries++)
+                var path = Path.Combine(Home, "Documents", "events.json");
+                for (var tries = 1; tries < 50; tries++)
                 {
                     try
                     {
-                        var events = JsonConvert.DeserializeObject<EventModelDto[]>(File.ReadAllText(Path.Combine(Home, "Documents", "events.json")));
-                        if (events != null || tries == 50)
+                        var events = JsonConvert.DeserializeObject<EventModelDto[]>(File.ReadAllText(path));
+                        if (events != null)
                         {
                             return events;
                         }
                     }
-                    catch (JsonException) when (tries < 50)
+                    catch (JsonException)
                     {
                     }
                     System.Threading.Thread.Sleep(20);
                 }
+                return JsonConvert.DeserializeObject<EventModelDto[]>(File.ReadAllText(path));
             }
         }
 
