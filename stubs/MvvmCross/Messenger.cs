@@ -1,5 +1,6 @@
 // Stand-in for the MvvmCross messenger plugin (MvvmCross.Plugins.Messenger). A subscription lives
-// while its token does: the hub holds tokens weakly, and each token holds its delivery action.
+// while its token does and until it is disposed: the hub holds tokens weakly, and each token holds
+// its delivery action.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +19,7 @@ namespace MvvmCross.Plugins.Messenger
         public object Sender { get; }
     }
 
-    public sealed class MvxSubscriptionToken
+    public sealed class MvxSubscriptionToken : IDisposable
     {
         internal MvxSubscriptionToken(Type messageType, Action<object> deliver)
         {
@@ -28,6 +29,12 @@ namespace MvvmCross.Plugins.Messenger
 
         internal Type MessageType { get; }
         internal Action<object> Deliver { get; }
+        internal bool IsDisposed { get; private set; }
+
+        /// <summary>
+        /// Ends the subscription at once.
+        /// </summary>
+        public void Dispose() => IsDisposed = true;
     }
 
     public interface IMvxMessenger
@@ -58,7 +65,7 @@ namespace MvvmCross.Plugins.Messenger
             List<MvxSubscriptionToken> live;
             lock (subscriptions)
             {
-                subscriptions.RemoveAll(s => !s.TryGetTarget(out _));
+                subscriptions.RemoveAll(s => !s.TryGetTarget(out var token) || token.IsDisposed);
                 live = subscriptions.Select(s => s.TryGetTarget(out var token) ? token : null)
                     .Where(t => t != null && t.MessageType.IsInstanceOfType(message)).ToList();
             }

@@ -27,7 +27,8 @@ namespace Countdown.Mobile.Core.Tests
     public class MemoryFileService : IFileService
     {
         public Dictionary<string, string> Files { get; } = new Dictionary<string, string>();
-        public Task<string> GetFile(string fileName) => Task.FromResult(Files.TryGetValue(fileName, out var text) ? text : "[]");
+        public Task Reading { get; set; } = Task.CompletedTask;
+        public async Task<string> GetFile(string fileName) { await Reading; return Files.TryGetValue(fileName, out var text) ? text : "[]"; }
         public Task SaveFile(string fileName, string fileContent) { Files[fileName] = fileContent; return Task.CompletedTask; }
     }
 

@@ -94,6 +94,27 @@ namespace Countdown.Mobile.Core.Tests
         }
 
         [Fact]
+        public async Task TheDetailTellsTheViewEveryValueOfTheEventOnceItHasLoaded()
+        {
+            var trip = TestApp.Event("Trip", 2027, 3, 1, recurring: true);
+            trip.Id = "trip";
+            trip.ImageData = "image";
+            app.Files.Files["events.json"] = Newtonsoft.Json.JsonConvert.SerializeObject(new[] { trip });
+            var reading = new TaskCompletionSource<bool>();
+            app.Files.Reading = reading.Task;
+            var detail = app.Show<EventDetailViewModel>(new Dictionary<string, string> { { "Id", "trip" } });
+            var raised = new HashSet<string>();
+            detail.PropertyChanged += (sender, args) => raised.Add(args.PropertyName);
+
+            reading.SetResult(true);
+            for (var waited = 0; detail.IsBusy && waited < 50; waited++)
+            {
+                await Task.Delay(100);
+            }
+            Assert.Superset(new HashSet<string> { "EventTitle", "Recurring", "Colour", "HasImage", "ImageData" }, raised);
+        }
+
+        [Fact]
         public async Task TheAboutItemsStartMailAndBrowserAndClearEventsAfterConfirmation()
         {
             await app.Events.SaveEvent(TestApp.Event("Upcoming", 2027, 2, 1));
@@ -104,6 +125,10 @@ namespace Countdown.Mobile.Core.Tests
             about.ClearEventsConfirmation = (text, action) => { question = text; confirm = action; };
 
             Assert.Equal(new[] { Strings.AboutTheApp, Strings.Attribution, Strings.Data }, about.ItemSource.Select(g => g.Title));
+            var sameTitle = new Group<AboutItemDto>(Strings.Data, about.ItemSource[2].Items);
+            Assert.Equal(about.ItemSource.Contains(sameTitle), new HashSet<Group<AboutItemDto>>(about.ItemSource).Contains(sameTitle));
+            Assert.False(new Group<AboutItemDto>().HasItems);
+            Assert.Empty(new Group<AboutItemDto>());
             var items = about.ItemSource.SelectMany(g => g.Items).ToList();
             Assert.Equal($"{Strings.AppVersion} {ApplicationConstants.AssemblyVersion}", items[0].Text);
             foreach (var item in items)

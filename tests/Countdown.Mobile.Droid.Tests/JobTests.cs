@@ -107,6 +107,15 @@ namespace Countdown.Mobile.Droid.Tests
             Do(DoubleTap);
             Assert.True(View<TextView>(Resource.Id.edit_event_label).IsShown);
 
+            // Paused under the edit screen, the detail's background holds no freed bitmap; back on
+            // top, it shows the image again.
+            Do(() => Menu("Edit"));
+            WaitForScreen<EditEventView>();
+            var background = AndroidHost.Activities.OfType<EventDetailView>().Single().FindViewById<FrameLayout>(Resource.Id.eventImageBackground);
+            Assert.False((background.Background as BitmapDrawable)?.Bitmap.IsRecycled ?? false);
+            Do(AndroidHost.Back);
+            Assert.False(Assert.IsType<BitmapDrawable>(background.Background).Bitmap.IsRecycled);
+
             Do(AndroidHost.Back);
             Do(() => Tap("Overdue"));
             WaitFor(() => device.Stored.Single(e => e.Title == "Overdue").Actioned);
@@ -152,7 +161,7 @@ namespace Countdown.Mobile.Droid.Tests
             Assert.Equal(("Opera", Now.Year + 2, 5, 20, 19, 45, "Europe/London"), (stored.Title, stored.Year, stored.Month, stored.Day, stored.Hour, stored.Minute, stored.TimeZoneId));
             Assert.Equal((true, EventColour.MD_Teal_500_009688, NotificationOffset.OneHour, Png), (stored.IsRecurring, stored.Colour, stored.NotificationOffset, stored.ImageData));
             var alarm = Assert.Single(AndroidHost.Alarms);
-            Assert.Equal("Concert".GetHashCode(), alarm.Intent.RequestCode);
+            Assert.Equal(-2116285099, alarm.Intent.RequestCode);
             Assert.Equal(new DateTimeOffset(Now.Year + 2, 5, 20, 17, 45, 0, TimeSpan.Zero).ToUnixTimeMilliseconds(), alarm.TriggerAtMillis);
 
             AndroidHost.DeliverAlarm(alarm.Intent);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Countdown.Mobile.Core.Enumerations;
 using Countdown.Mobile.Core.Models;
@@ -100,12 +101,12 @@ namespace Countdown.Mobile.Core.ViewModels
         /// Using the same value for this and the request code ensures that an update to the event will 
         /// update/replace the original event alarm without having to cancel it manually, just by rescheduling..
         /// 
-        /// This is based from just the int hash code of the Id for the event, ensuring consistency between runs.
+        /// This is an int hash worked out from the characters of the event's Id, so it is the same in every run.
         /// </summary>
         public int RequestCode
         {
             // This throws if Identifier is null, for example when the bundle had no "Id".
-            get{ return Identifier.GetHashCode(); }
+            get{ return Identifier.Aggregate(17, (hash, character) => unchecked(hash * 31 + character)); }
         }
 
         private Action<string, string, int, AlarmSettings, NotificationOffset> registerAlarm;

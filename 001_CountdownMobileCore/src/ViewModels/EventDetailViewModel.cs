@@ -398,6 +398,10 @@ namespace Countdown.Mobile.Core.ViewModels
             eventItemModel = await eventModel.GetEvent(identifier);
             BindEventDetails();
             this.RaisePropertyChanged(() => EventTitle);
+            this.RaisePropertyChanged(() => Recurring);
+            this.RaisePropertyChanged(() => Colour);
+            this.RaisePropertyChanged(() => HasImage);
+            this.RaisePropertyChanged(() => ImageData);
 
             // Runs after binding, so the details are already on screen while this awaits.
             await eventModel.ActionEvent(eventItemModel);
@@ -421,6 +425,7 @@ namespace Countdown.Mobile.Core.ViewModels
             this.RaisePropertyChanged(() => Recurring);
             this.RaisePropertyChanged(() => Colour);
             this.RaisePropertyChanged(() => HasImage);
+            this.RaisePropertyChanged(() => ImageData);
         }
 
         /// <summary>
@@ -468,8 +473,8 @@ namespace Countdown.Mobile.Core.ViewModels
         }
 
         /// <summary>
-        /// Closes the screen only after the delete has finished. Nothing happens if no event has
-        /// loaded.
+        /// Ends the screen's subscriptions and closes it only after the delete has finished. Nothing
+        /// happens if no event has loaded.
         /// </summary>
         private async void BeginDeleteEvent()
         {
@@ -477,6 +482,8 @@ namespace Countdown.Mobile.Core.ViewModels
                 return;
 
             await eventModel.DeleteEvent(eventItemModel.Id);
+            eventsUpdatedMessageToken.Dispose();
+            toastRequiredMessageToken.Dispose();
             this.Close(this);
         }
 

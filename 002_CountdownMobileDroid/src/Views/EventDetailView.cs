@@ -167,8 +167,8 @@ namespace Countdown.Mobile.Droid.Views
                     MvxTrace.Instance.Trace(MvxTraceLevel.Error, "Convert", exception.Message);
                 }
 
-                // If decoding failed, bitmapDrawable is null after CleanBitmaps, so the background
-                // keeps whatever it had; the layout is still reset for an image.
+                // If decoding failed, the background keeps the last image decoded since the last
+                // pause, or none; the layout is still reset for an image.
                 if (bitmapDrawable != null)
                 {
                     background.Background = bitmapDrawable;
@@ -226,7 +226,9 @@ namespace Countdown.Mobile.Droid.Views
             timer?.RemoveCallbacksAndMessages(null);
             stopTimer = true;
 
-            // Bitmaps are freed on every pause and rebuilt in OnResume.
+            // Bitmaps are freed on every pause and rebuilt in OnResume; the background lets go of
+            // its drawable first, so it never draws a freed bitmap.
+            FindViewById<FrameLayout>(Resource.Id.eventImageBackground).Background = null;
             CleanBitmaps();
 
             base.OnPause();

@@ -155,11 +155,10 @@ namespace Countdown.Mobile.Droid.Views
         {
             try
             {
-                // If the handler was never created, this throws; the exception is traced and
-                // rethrown, and base.OnDestroy is skipped.
-                this.timer.RemoveCallbacksAndMessages(null);
+                // The handler is null if OnResume never ran.
+                this.timer?.RemoveCallbacksAndMessages(null);
 
-                ((Java.Lang.Object)this.timer).Dispose();
+                ((Java.Lang.Object)this.timer)?.Dispose();
                 this.timer = null;
             }
             catch (Exception ex)

@@ -9,7 +9,10 @@ namespace Countdown.Mobile.Core.ViewModels.DataTransferObjects
     /// </summary>
     public class Group<T> : IEnumerable<T>
     {
-        public Group() {}
+        public Group()
+        {
+            Items = new List<T>();
+        }
 
         public Group(string name, IEnumerable<T> items)
         {
@@ -36,7 +39,7 @@ namespace Countdown.Mobile.Core.ViewModels.DataTransferObjects
                 return false;
             }
             
-            return string.Equals(Title, other.Title);
+            return Equals(other);
         }
 
         public override int GetHashCode() => ((Title?.GetHashCode() ?? 0) * 397) ^ (Items?.GetHashCode() ?? 0);
