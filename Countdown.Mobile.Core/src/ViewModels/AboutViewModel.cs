@@ -114,7 +114,7 @@ namespace Countdown.Mobile.Core.ViewModels {
 			switch (item.ItemType) {
 
 				case AboutItemType.SendFeedback:
-					emailService.LaunchEmailTask(Countdown.Mobile.Core.Localisation.Strings.FeedbackEmail, Countdown.Mobile.Core.Localisation.Strings.FeedbackEmailTitle, Localisation.Strings.FeedbackEmailDefault);
+					emailService.LaunchEmailTask(Localisation.Strings.FeedbackEmail, Localisation.Strings.FeedbackEmailTitle, Localisation.Strings.FeedbackEmailDefault);
 					break;
 				case AboutItemType.GoogleIcons:
 					openUrlService.Open("https://github.com/google/material-design-icons/");
@@ -131,10 +131,10 @@ namespace Countdown.Mobile.Core.ViewModels {
 				case AboutItemType.ClearFutureEvents:
 					// When no view has set the confirmation callback, the clear is silently
 					// skipped; the callback receives the prompt and the action to run on confirm.
-					ClearEventsConfirmation?.Invoke(Countdown.Mobile.Core.Localisation.Strings.ConfirmClearFutureEvents, ClearFutureEvents);
+					ClearEventsConfirmation?.Invoke(Localisation.Strings.ConfirmClearFutureEvents, ClearFutureEvents);
 					break;
 				case AboutItemType.ClearPastEvents:
-					ClearEventsConfirmation?.Invoke(Countdown.Mobile.Core.Localisation.Strings.ConfirmClearPastEvents, ClearPastEvents);
+					ClearEventsConfirmation?.Invoke(Localisation.Strings.ConfirmClearPastEvents, ClearPastEvents);
 					break;
 			}
 
@@ -214,7 +214,7 @@ namespace Countdown.Mobile.Core.ViewModels {
 
 			retVal.Add(new AboutItemDto
             {
-				Text = String.Format("{0} {1}", Countdown.Mobile.Core.Localisation.Strings.AppVersion, ApplicationConstants.AssemblyVersion),
+				Text = String.Format("{0} {1}", Localisation.Strings.AppVersion, ApplicationConstants.AssemblyVersion),
                 HasAction = false,
                 ItemType = AboutItemType.Generic,
 			});

@@ -63,9 +63,9 @@ namespace Countdown.Mobile.Core.ViewModels {
                 return;
             }
 
-			var eventModel = ToEventModelTDto();
+			var eventModelDto = ToEventModelDto();
 
-			var outcome = await this.eventModel.SaveEvent(eventModel);
+			var outcome = await this.eventModel.SaveEvent(eventModelDto);
 
 			// The model can still refuse a recurring event dated in the past, which is reported
 			// against the date field.

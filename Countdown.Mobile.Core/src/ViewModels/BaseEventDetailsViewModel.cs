@@ -325,7 +325,7 @@ namespace Countdown.Mobile.Core.ViewModels
         /// so DefaultTimeZone must be set by then, and SelectedTimeZone must not be null. With no
         /// notification type selected, reminders are disabled.
         /// </summary>
-        public Models.DataTransferObjects.EventModelDto ToEventModelTDto()
+        public Models.DataTransferObjects.EventModelDto ToEventModelDto()
         {
             var zone = string.IsNullOrEmpty(SelectedTimeZone.Id)
                 ? DefaultTimeZone

@@ -159,8 +159,7 @@ namespace Countdown.Mobile.Core.ViewModels
 
             // Colour is reset to the event's own colour first, so the Event_Hold state lasts only
             // until the next call.
-            var colour = eventItemModel?.Colour;
-            this.Colour = colour.Value;
+            Colour = eventItemModel.Colour;
 
             // Overdue events needing attention show all zeros and flash instead of showing a
             // count.
@@ -178,8 +177,7 @@ namespace Countdown.Mobile.Core.ViewModels
                     return;
                 }
                 colourSwitch = true;
-                colour = eventItemModel?.Colour;
-                Colour = colour.Value;
+                Colour = eventItemModel.Colour;
                 return;
             }
 

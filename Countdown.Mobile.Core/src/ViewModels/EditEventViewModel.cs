@@ -177,7 +177,7 @@ namespace Countdown.Mobile.Core.ViewModels
             {
                 // The Id is set from Identifier, so the save updates the loaded event rather than
                 // adding a new one.
-                var model = this.ToEventModelTDto();
+                var model = this.ToEventModelDto();
                 model.Id = Identifier;
 
                 var result = await eventModel.SaveEvent(model);

@@ -446,16 +446,15 @@ namespace Countdown.Mobile.Core.ViewModels
             // the width are not cut.
             Days = remainingDuration.Days.ToString().PadLeft(3, '0');
             Hours = remainingDuration.Hours.ToString().PadLeft(2, '0');
-            Hours = remainingDuration.Hours.ToString().PadLeft(2, '0');
             Minutes = remainingDuration.Minutes.ToString().PadLeft(2, '0');
             Seconds = remainingDuration.Seconds.ToString().PadLeft(2, '0');
 
             // Fractional totals use the invariant culture, so they always show one decimal with a
             // dot, such as "1.5". The whole-number totals below use the current culture's default
             // format.
-            TotalYears = eventItemModel.TotalYears.ToString("0.0", CultureInfo.InvariantCulture); ;
-            TotalMonths = eventItemModel.TotalMonths.ToString("0.0", CultureInfo.InvariantCulture); ;
-            TotalWeeks = eventItemModel.TotalWeeks.ToString("0.0", CultureInfo.InvariantCulture); ;
+            TotalYears = eventItemModel.TotalYears.ToString("0.0", CultureInfo.InvariantCulture);
+            TotalMonths = eventItemModel.TotalMonths.ToString("0.0", CultureInfo.InvariantCulture);
+            TotalWeeks = eventItemModel.TotalWeeks.ToString("0.0", CultureInfo.InvariantCulture);
             TotalWeekDays = eventItemModel.TotalWeekDays.ToString();
             TotalDays = eventItemModel.TotalDays.ToString();
             TotalHours = eventItemModel.TotalHours.ToString();

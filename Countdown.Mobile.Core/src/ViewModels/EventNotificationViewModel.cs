@@ -160,7 +160,6 @@ namespace Countdown.Mobile.Core.ViewModels
 				if (itemNotificationType.NotificationOffset == notificationOffset)
 				{
 					itemNotificationType.IsSelected = true;
-					itemNotificationType.IsSelected = true;
 				}
 				else
 				{

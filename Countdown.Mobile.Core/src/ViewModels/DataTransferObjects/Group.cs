@@ -44,8 +44,8 @@ namespace Countdown.Mobile.Core.ViewModels.DataTransferObjects
 
         public override int GetHashCode() => ((Title?.GetHashCode() ?? 0) * 397) ^ (Items?.GetHashCode() ?? 0);
 
-        public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>) Items).GetEnumerator();
+        public IEnumerator<T> GetEnumerator() => Items.GetEnumerator();
 
-        IEnumerator IEnumerable.GetEnumerator() => ((IEnumerable<T>) Items).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
     }
 }
