@@ -26,9 +26,9 @@ namespace Countdown.Mobile.Droid.Platform
 
             // Reads the theme's listDivider drawable; index 0 matches the single entry in
             // attributes.
-            var a = context.ObtainStyledAttributes(attributes);
-            divider = a.GetDrawable(0);
-            a.Recycle();
+            var styledAttributes = context.ObtainStyledAttributes(attributes);
+            divider = styledAttributes.GetDrawable(0);
+            styledAttributes.Recycle();
         }
 
         public override void OnDraw(Canvas c, RecyclerView parent, RecyclerView.State state)

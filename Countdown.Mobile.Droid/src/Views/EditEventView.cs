@@ -178,11 +178,11 @@ namespace Countdown.Mobile.Droid.Views
                     {
                         // The cropped JPEG is stored as Base64 in ImageData; that string is the
                         // only image state, and an empty string means no image.
-                        using (var stream1 = ContentResolver.OpenInputStream(result.Uri))
-                        using (var ms = new MemoryStream())
+                        using (var imageStream = ContentResolver.OpenInputStream(result.Uri))
+                        using (var memoryStream = new MemoryStream())
                         {
-                            stream1.CopyTo(ms);
-                            var bytes = ms.ToArray();
+                            imageStream.CopyTo(memoryStream);
+                            var bytes = memoryStream.ToArray();
 
                             ViewModel.ImageData = Convert.ToBase64String(bytes);
                         }
@@ -235,7 +235,7 @@ namespace Countdown.Mobile.Droid.Views
                     ViewModel = Mvx.IocConstruct<EventNotificationViewModel>(),
                     ParentCallback = SetNotificationType,
                     ResetCallback = ResetNotificationType,
-                    SelectedEventNotificationType = ViewModel?.SelectedEventNotificationType?.NotificationOffset ?? 0
+                    SelectedEventNotificationType = ViewModel?.SelectedEventNotificationType?.NotificationOffset ?? NotificationOffset.Disable
                 };
 
                 dialog.Show(SupportFragmentManager, "EventNotificationDialog");
@@ -253,16 +253,16 @@ namespace Countdown.Mobile.Droid.Views
             if (e.IsChecked)
             {
                 // then we need to enable the cropping dialog to allow the user 
-                var imageView = FindViewById<ConstraintLayout>(Resource.Id.backgroundLayout);
+                var backgroundLayout = FindViewById<ConstraintLayout>(Resource.Id.backgroundLayout);
 
                 // Reduces the layout size to its simplest ratio, e.g. 1080x1920 with a divisor of
                 // 120 gives 9:16, so the crop matches the background shape.
-                var divisor = GreatestCommonDivisor(imageView.Width, imageView.Height);
+                var divisor = GreatestCommonDivisor(backgroundLayout.Width, backgroundLayout.Height);
 
                 CropImage.Activity()
                     .SetGuidelines(CropImageView.Guidelines.On)
                     .SetFixAspectRatio(true)
-                    .SetAspectRatio(imageView.Width / divisor, imageView.Height / divisor)
+                    .SetAspectRatio(backgroundLayout.Width / divisor, backgroundLayout.Height / divisor)
                     .SetActivityTitle(CoreStrings.CropImage)
                     .SetOutputCompressFormat(Bitmap.CompressFormat.Jpeg)
                     .SetOutputCompressQuality(65)

@@ -151,7 +151,7 @@ namespace Countdown.Mobile.Droid.Views
                         InPurgeable = true
                     };
 
-                    var bytes = Convert.FromBase64String(Convert.ToString(ViewModel.ImageData));
+                    var bytes = Convert.FromBase64String(ViewModel.ImageData);
 
                     bitmap = BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length, options);
 
@@ -307,13 +307,13 @@ namespace Countdown.Mobile.Droid.Views
                 // either nothing visible sets bottom constraint to null
                 if (editOption.Visibility == ViewStates.Gone)
                 {
-                    var detailLayout = FindViewById<ConstraintLayout>(Resource.Id.backgroundLayout);
+                    var backgroundLayout = FindViewById<ConstraintLayout>(Resource.Id.backgroundLayout);
 
                     var set = new ConstraintSet();
-                    set.Clone(detailLayout);
+                    set.Clone(backgroundLayout);
                     set.Clear(Resource.Id.event_detail_layout, (int)OrientationStyle.Bottom);
 
-                    set.ApplyTo(detailLayout);
+                    set.ApplyTo(backgroundLayout);
                 }
                 else // or if when the edit event or delete event are visible attaches bottom of background to parent bottom
                 {
@@ -321,13 +321,13 @@ namespace Countdown.Mobile.Droid.Views
                     // ResetView(true).
                     if (!string.IsNullOrEmpty(ViewModel.ImageData))
                     {
-                        var detailLayout = FindViewById<ConstraintLayout>(Resource.Id.backgroundLayout);
+                        var backgroundLayout = FindViewById<ConstraintLayout>(Resource.Id.backgroundLayout);
 
                         var set = new ConstraintSet();
-                        set.Clone(detailLayout);
+                        set.Clone(backgroundLayout);
                         set.Connect(Resource.Id.event_detail_layout, (int)OrientationStyle.Bottom,
                                              ConstraintSet.ParentId, (int)OrientationStyle.Bottom, 0);
-                        set.ApplyTo(detailLayout);
+                        set.ApplyTo(backgroundLayout);
                     }
                 }
             }

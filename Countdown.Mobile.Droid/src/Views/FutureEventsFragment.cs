@@ -18,9 +18,9 @@ namespace Countdown.Mobile.Droid.Views
             base.OnCreateView(inflater, container, savedInstanceState);
 
             // Inflated with no parent; the returned view is attached by the fragment host.
-            var ignore = this.BindingInflate(Resource.Layout.future_events, null);
+            var view = this.BindingInflate(Resource.Layout.future_events, null);
 
-            var recyclerView = ignore.FindViewById<MvxRecyclerView>(Resource.Id.events_list);
+            var recyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.events_list);
             // The decorator is added before the null check; with a null list the conditional call
             // is skipped.
             recyclerView?.AddItemDecoration(new DividerDecorator(Context, false));
@@ -32,7 +32,7 @@ namespace Countdown.Mobile.Droid.Views
                 recyclerView.ItemTemplateSelector = new IsGroupHeaderTemplateSelector<CompactEventViewModel>(TemplateSelectorMode.EventListItem);
             }
 
-            return ignore;
+            return view;
         }
     }
 }

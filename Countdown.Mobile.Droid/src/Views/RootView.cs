@@ -158,7 +158,7 @@ namespace Countdown.Mobile.Droid.Views
                 // The handler is null if OnResume never ran.
                 this.timer?.RemoveCallbacksAndMessages(null);
 
-                ((Java.Lang.Object)this.timer)?.Dispose();
+                this.timer?.Dispose();
                 this.timer = null;
             }
             catch (Exception ex)

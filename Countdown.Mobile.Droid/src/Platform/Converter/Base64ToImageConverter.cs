@@ -24,7 +24,7 @@ namespace Countdown.Mobile.Droid.Platform.Converter
             };
             try
             {
-                var imageBytes = System.Convert.FromBase64String(System.Convert.ToString(value));
+                var imageBytes = System.Convert.FromBase64String(value);
                 bitmap = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
             }
             catch (Exception ex)

@@ -29,8 +29,7 @@ namespace Countdown.Mobile.Droid.Platform.Converter
                 };
             }
 
-            var color = value ? createColor(Resource.Color.material_color_blue_grey_700) : createColor(Resource.Color.material_color_blue_grey_500);
-            return color;
+            return value ? createColor(Resource.Color.material_color_blue_grey_700) : createColor(Resource.Color.material_color_blue_grey_500);
         }
     }
 }
