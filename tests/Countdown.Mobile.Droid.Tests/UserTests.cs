@@ -16,9 +16,9 @@ using CoreStrings = Countdown.Mobile.Core.Localisation.Strings;
 namespace Countdown.Mobile.Droid.Tests
 {
     /// <summary>
-    /// Each job from the launcher, driven as a user drives it.
+    /// What the user does on each screen, started from the launcher and driven as a user drives it.
     /// </summary>
-    public class JobTests
+    public class UserTests
     {
         private static readonly DateTime Now = DateTime.UtcNow;
 
